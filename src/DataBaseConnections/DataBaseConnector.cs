@@ -274,7 +274,7 @@ namespace DataBaseConnections
             DataBaseObj constructorDataBase = new DataBaseObj();
             // Passes the stored parameter object first, then sets the string, provider and kind
             // explicitly from the static fields.
-            constructorDataBase.TryCloseConnection(ConnectionParams);
+            constructorDataBase.SetConnectionParam(ConnectionParams);
             constructorDataBase.SetNewDataBaseConnectionString(ConnectionString, ProviderName, DataBaseKind);
             return constructorDataBase;
         }
@@ -288,7 +288,7 @@ namespace DataBaseConnections
         {
             DataBaseObj dataBase = new DataBaseObj();
             var param = BuildSqlServerParams(server, userId, password, dataBaseName, port);
-            dataBase.TryCloseConnection(param);
+            dataBase.SetConnectionParam(param);
             return dataBase;
         }
 
@@ -297,7 +297,7 @@ namespace DataBaseConnections
         {
             DataBaseObj dataBase = new DataBaseObj();
             var param = BuildSqlServerIntegratedParams(server, dataBaseName, port);
-            dataBase.TryCloseConnection(param);
+            dataBase.SetConnectionParam(param);
             return dataBase;
         }
 
@@ -308,7 +308,7 @@ namespace DataBaseConnections
             // The charset is lower-cased before it goes into the connection string, so "UTF8" and
             // "utf8" give the same result.
             var param = BuildMySqlParams(server, userId, password, dataBaseName, port, charset.ToLower());
-            dataBase.TryCloseConnection(param);
+            dataBase.SetConnectionParam(param);
             return dataBase;
         }
 
@@ -317,7 +317,7 @@ namespace DataBaseConnections
         {
             DataBaseObj dataBase = new DataBaseObj();
             var param = BuildOracleParams(server, userId, password, dataBaseName, port);
-            dataBase.TryCloseConnection(param);
+            dataBase.SetConnectionParam(param);
             return dataBase;
         }
 
@@ -326,7 +326,7 @@ namespace DataBaseConnections
         {
             DataBaseObj dataBase = new DataBaseObj();
             var param = BuildSqlServerCeParams(path);
-            dataBase.TryCloseConnection(param);
+            dataBase.SetConnectionParam(param);
             return dataBase;
         }
 
@@ -335,7 +335,7 @@ namespace DataBaseConnections
         {
             DataBaseObj dataBase = new DataBaseObj();
             var param = BuildSqliteParams(path);
-            dataBase.TryCloseConnection(param);
+            dataBase.SetConnectionParam(param);
             return dataBase;
         }
 
@@ -347,7 +347,7 @@ namespace DataBaseConnections
             {
                 DataBaseObj dataBase = new DataBaseObj();
                 var param = BuildAccessParams(path, password);
-                dataBase.TryCloseConnection(param);
+                dataBase.SetConnectionParam(param);
                 return dataBase;
             }
             else
@@ -359,7 +359,7 @@ namespace DataBaseConnections
         {
             DataBaseObj dataBase = new DataBaseObj();
             var param = BuildPostgresParams(server, userId, password, dataBaseName, port, schemaName);
-            dataBase.TryCloseConnection(param);
+            dataBase.SetConnectionParam(param);
             return dataBase;
         }
 
@@ -368,7 +368,7 @@ namespace DataBaseConnections
         {
             DataBaseObj dataBase = new DataBaseObj();
             var param = BuildExcelParams(path);
-            dataBase.TryCloseConnection(param);
+            dataBase.SetConnectionParam(param);
             return dataBase;
         }
 
@@ -377,7 +377,7 @@ namespace DataBaseConnections
         {
             DataBaseObj dataBase = new DataBaseObj();
             var param = BuildExcelXlsxParams(path);
-            dataBase.TryCloseConnection(param);
+            dataBase.SetConnectionParam(param);
             return dataBase;
         }
 

@@ -1,7 +1,6 @@
 using RalleRex.DataBase;
 using LANVEVEL.Business.Checker;
 using LANVEVEL.Models;
-using ZenleRo.Common.DataBase;
 using System.Collections.Generic;
 
 namespace LANVEVEL.Business
@@ -14,12 +13,15 @@ namespace LANVEVEL.Business
 
             IDataBaseChecker _checker = null;
 
-            // Only MySQL targets get a checker; any other destination type leaves it null and
+            // MySQL and Oracle targets get a checker; any other destination type leaves it null and
             // skips checking.
             switch (DestDB.DataBaseType)
             {
                 case DataBaseTypes.MySQL:
                     _checker = new MySQLChecker();
+                    break;
+                case DataBaseTypes.Oracle:
+                    _checker = new OracleChecker();
                     break;
                 default:
                     break;

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Data.OracleClient;
 using System.Windows.Forms;
 
-using NTStandard;
-using NSPowerByReflect;
 
 using RalleRex.DataBase;
 

@@ -9,13 +9,13 @@ using LANVEVEL.Business.Checker;
 using RalleRex.Stream;
 using System.Runtime.CompilerServices;
 
-namespace DataBaseChecking
+namespace LANVEVEL.Business.Checker
 {
     /// <summary>
     /// Runs the MySQL limit checks on each source table before a transfer and collects one result
     /// per limit that is exceeded.
     /// </summary>
-    class DataBaseChecker : IDataBaseChecker
+    class MySQLChecker : IDataBaseChecker
     {
         private Object processIndex = null;
         public object ProcessIndex
@@ -87,7 +87,7 @@ namespace DataBaseChecking
 				List<RalleRex.DataBase.DBTableCreateObj.FieldItemObj> TempList =
 					new List<RalleRex.DataBase.DBTableCreateObj.FieldItemObj>() { FieldItem };
 
-				Int32 IndexMaxSize = vnkXCgchkja4cDfXjA.ak.bQ0PXyl6A(TempList, true, true, DestDB.DataBaseType == DataBaseTypes.MySQL ? 3 : 1);
+				Int32 IndexMaxSize = FieldLenCalcObj.CalcFieldsTotalLen(TempList, true, true, DestDB.DataBaseType == DataBaseTypes.MySQL ? 3 : 1);
 
 				if (IndexMaxSize > 767)
 					return true;
@@ -102,7 +102,7 @@ namespace DataBaseChecking
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool DataBaseTableSizeIsMySQL(List<RalleRex.DataBase.DBTableCreateObj.FieldItemObj> FieldList, DataBaseObj DestDB)
         {
-			Int32 MaxSize = vnkXCgchkja4cDfXjA.ak.bQ0PXyl6A(FieldList, false, false, DestDB.DataBaseType == DataBaseTypes.MySQL ? 3 : 1);
+			Int32 MaxSize = FieldLenCalcObj.CalcFieldsTotalLen(FieldList, false, false, DestDB.DataBaseType == DataBaseTypes.MySQL ? 3 : 1);
 
 			if (MaxSize > 65535)
 				return true;

@@ -1,0 +1,9 @@
+namespace RalleRex.Other
+{
+    /// <summary>
+    /// 枚举操作类（DataBaseConnector 只创建实例，不调用其成员）
+    /// </summary>
+    public class EnumObj
+    {
+    }
+}
