@@ -20,16 +20,16 @@ if ! pgrep -x Xvfb >/dev/null; then
 fi
 
 # MariaDB: root logs in by socket only, so the tests get a TCP user of their own.
-if ! mysqladmin ping --silent 2>/dev/null; then
+if ! mysqladmin ping --silent >/dev/null 2>&1; then
   service mariadb start >/dev/null
 fi
-for i in $(seq 1 30); do mysqladmin ping --silent 2>/dev/null && break; sleep 1; done
+for i in $(seq 1 30); do mysqladmin ping --silent >/dev/null 2>&1 && break; sleep 1; done
 mysql -u root <<'SQL'
 CREATE DATABASE IF NOT EXISTS lanvevel_test;
 CREATE USER IF NOT EXISTS 'lanvevel'@'localhost' IDENTIFIED BY 'lanvevel';
 CREATE USER IF NOT EXISTS 'lanvevel'@'127.0.0.1' IDENTIFIED BY 'lanvevel';
-GRANT ALL ON lanvevel_test.* TO 'lanvevel'@'localhost';
-GRANT ALL ON lanvevel_test.* TO 'lanvevel'@'127.0.0.1';
+GRANT ALL ON `lanvevel\_%`.* TO 'lanvevel'@'localhost';
+GRANT ALL ON `lanvevel\_%`.* TO 'lanvevel'@'127.0.0.1';
 FLUSH PRIVILEGES;
 SQL
 
