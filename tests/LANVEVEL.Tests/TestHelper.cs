@@ -114,11 +114,17 @@ namespace LANVEVEL.Tests
             Raise(Target, "OnClick", EventArgs.Empty);
         }
 
-        /// <summary>A left click at the given point of a list's row.</summary>
+        /// <summary>A left click in a list's row, X pixels from its left edge (from its right edge when negative).</summary>
         public static void MouseDown(ListBox List, int Index, int X)
         {
             System.Drawing.Rectangle Rect = List.GetItemRectangle(Index);
-            Raise(List, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, Rect.Left + X, Rect.Top + 5, 0));
+            Raise(List, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, X < 0 ? Rect.Right + X : Rect.Left + X, Rect.Top + 5, 0));
+        }
+
+        /// <summary>A private field of a form, for parts that are no child control (menus).</summary>
+        public static T Field<T>(object Owner, string Name)
+        {
+            return (T)Owner.GetType().GetField(Name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Owner);
         }
 
         public void Dispose()
