@@ -202,8 +202,9 @@ namespace DalraRix.EMailService
             Client.Port = 25;
             // Credentials must be assigned after UseDefaultCredentials. Setting
             // UseDefaultCredentials replaces Credentials, so the reverse order would lose the
-            // sender account.
-            Client.UseDefaultCredentials = true;
+            // sender account. The sender account is the credential, so default credentials stay
+            // off (Mono refuses to turn them on).
+            Client.UseDefaultCredentials = false;
             Client.Credentials = new System.Net.NetworkCredential(this.SenderMailAddress, this.SenderPassword);
             Client.EnableSsl = this.IsUseSSL;
             return Client;

@@ -200,7 +200,7 @@ namespace LANVEVEL.Common
                 LinkedResourceIndex++;
                 Content.AppendFormat("<img src=\"cid:PIC{0}\">", LinkedResourceIndex);
                 //将图片存储起来
-                LinkedResource img = new LinkedResource(ImageToStream(LinkedImage), "image/gif");
+                LinkedResource img = new LinkedResource(ImageToStream(LinkedImage), "image/png");
                 img.ContentId = "PIC" + LinkedResourceIndex;
                 // These resources only reach a message when EMailObj copies this list before
                 // sending.
