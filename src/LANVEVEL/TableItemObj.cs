@@ -28,10 +28,5 @@ namespace LANVEVEL
             }
             return SQL;
         }
-
-        public override string ToString()
-        {
-            return TableName;
-        }
     }
 }

@@ -46,16 +46,9 @@ namespace LANVEVEL.Tests
             using (MainForm F = new MainForm())
             {
                 F.Show();
-                Ui.Find<ComboBox>(F, "SourceTypeEdit").SelectedItem = DataBaseTypes.SQLite;
-                Ui.Find<TextBox>(F, "SourceDataBaseEdit").Text = SourceFile;
-                Ui.Find<Button>(F, "BtnSourceConnect").PerformClick();
-                Ui.Find<ComboBox>(F, "DestTypeEdit").SelectedItem = DataBaseTypes.MySQL;
-                Ui.Find<TextBox>(F, "DestServerEdit").Text = Db.Server;
+                Ui.Connect(F, "Source", DataBaseTypes.SQLite, SourceFile);
                 Ui.Find<TextBox>(F, "DestPortEdit").Text = "3306";
-                Ui.Find<TextBox>(F, "DestUserEdit").Text = Db.User;
-                Ui.Find<TextBox>(F, "DestPasswordEdit").Text = Db.Password;
-                Ui.Find<TextBox>(F, "DestDataBaseEdit").Text = Db.Name;
-                Ui.Find<Button>(F, "BtnDestConnect").PerformClick();
+                Ui.Connect(F, "Dest", DataBaseTypes.MySQL, Db.Name);
 
                 SMTListBox TableList = Ui.Find<SMTListBox>(F, "TableListBox");
                 List<string> Names = TableList.Items.Cast<TableItemObj>().Select(t => t.TableName).ToList();

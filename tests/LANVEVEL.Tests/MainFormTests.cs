@@ -23,13 +23,33 @@ namespace LANVEVEL.Tests
             using (MainForm F = new MainForm())
             {
                 F.Show();
-                Ui.Find<ComboBox>(F, "SourceTypeEdit").SelectedItem = DataBaseTypes.SQLite;
-                Ui.Find<TextBox>(F, "SourceDataBaseEdit").Text = FileName;
-                Ui.Find<Button>(F, "BtnSourceConnect").PerformClick();
+                Ui.Connect(F, "Source", DataBaseTypes.SQLite, FileName);
 
                 SMTListBox TableList = Ui.Find<SMTListBox>(F, "TableListBox");
                 Assert.Equal(new[] { "Customers", "Orders" }, TableList.Items.Cast<TableItemObj>().Select(t => t.TableName));
                 Assert.Equal(LanguageDataObj.Instance.GetText("ConnOK"), ui.Messages.Single());
+                Assert.False(Ui.Find<Button>(F, "BtnCheck").Enabled);
+            }
+        }
+
+        [Fact]
+        public void AFailedConnectionShowsTheProviderErrorAndKeepsCheckOff()
+        {
+            using (Ui ui = new Ui())
+            using (MainForm F = new MainForm())
+            {
+                F.Show();
+                Ui.Connect(F, "Source", DataBaseTypes.SQLite, Db.NewSqliteFile());
+                Ui.Find<TextBox>(F, "DestPasswordEdit").Text = "wrong";
+                Ui.Find<ComboBox>(F, "DestTypeEdit").SelectedItem = DataBaseTypes.PostgresSQL;
+                Ui.Find<TextBox>(F, "DestServerEdit").Text = Db.Server;
+                Ui.Find<TextBox>(F, "DestUserEdit").Text = Db.User;
+                Ui.Find<TextBox>(F, "DestDataBaseEdit").Text = Db.Name;
+                Ui.Find<Button>(F, "BtnDestConnect").PerformClick();
+
+                string Expected = LanguageDataObj.Instance.FormatText("ConnError", "");
+                Assert.StartsWith(Expected, ui.Messages.Last());
+                Assert.Contains("password", ui.Messages.Last());
                 Assert.False(Ui.Find<Button>(F, "BtnCheck").Enabled);
             }
         }

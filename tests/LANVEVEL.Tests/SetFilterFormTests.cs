@@ -45,15 +45,8 @@ namespace LANVEVEL.Tests
             using (MainForm F = new MainForm())
             {
                 F.Show();
-                Ui.Find<ComboBox>(F, "SourceTypeEdit").SelectedItem = DataBaseTypes.SQLite;
-                Ui.Find<TextBox>(F, "SourceDataBaseEdit").Text = mSourceFile;
-                Ui.Find<Button>(F, "BtnSourceConnect").PerformClick();
-                Ui.Find<ComboBox>(F, "DestTypeEdit").SelectedItem = DataBaseTypes.MySQL;
-                Ui.Find<TextBox>(F, "DestServerEdit").Text = Db.Server;
-                Ui.Find<TextBox>(F, "DestUserEdit").Text = Db.User;
-                Ui.Find<TextBox>(F, "DestPasswordEdit").Text = Db.Password;
-                Ui.Find<TextBox>(F, "DestDataBaseEdit").Text = Db.Name;
-                Ui.Find<Button>(F, "BtnDestConnect").PerformClick();
+                Ui.Connect(F, "Source", DataBaseTypes.SQLite, mSourceFile);
+                Ui.Connect(F, "Dest", DataBaseTypes.MySQL, Db.Name);
 
                 bool FilterEnabled = true, MappingEnabled = true;
                 List<string> Types = null;

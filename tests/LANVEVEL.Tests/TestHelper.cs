@@ -98,6 +98,23 @@ namespace LANVEVEL.Tests
             }
         }
 
+        /// <summary>
+        /// Fills one side ("Source" or "Dest") of the main window and clicks its Connect button;
+        /// a server type gets the local server's login.
+        /// </summary>
+        public static void Connect(MainForm F, string Side, DataBaseTypes Type, string DataBase)
+        {
+            Find<ComboBox>(F, Side + "TypeEdit").SelectedItem = Type;
+            if (Type == DataBaseTypes.MySQL || Type == DataBaseTypes.PostgresSQL)
+            {
+                Find<TextBox>(F, Side + "ServerEdit").Text = Db.Server;
+                Find<TextBox>(F, Side + "UserEdit").Text = Db.User;
+                Find<TextBox>(F, Side + "PasswordEdit").Text = Db.Password;
+            }
+            Find<TextBox>(F, Side + "DataBaseEdit").Text = DataBase;
+            Find<Button>(F, "Btn" + Side + "Connect").PerformClick();
+        }
+
         public static T Find<T>(Control Parent, string Name) where T : Control
         {
             return (T)Parent.Controls.Find(Name, true).Single();

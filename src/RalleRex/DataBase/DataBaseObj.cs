@@ -97,7 +97,7 @@ namespace RalleRex.DataBase
         public List<string> GetTableList()
         {
             string SQL;
-            DbParameter Param = null;
+            string SchemaName = null;
             switch (DataBaseType)
             {
                 case DataBaseTypes.SQLServer:
@@ -108,7 +108,7 @@ namespace RalleRex.DataBase
                     break;
                 case DataBaseTypes.PostgresSQL:
                     SQL = "SELECT table_name FROM information_schema.tables WHERE table_schema = @SchemaName AND table_type = 'BASE TABLE' ORDER BY table_name";
-                    Param = CreateParameter("@SchemaName", mParam.SchemaName.IsEmpty(true) ? "public" : mParam.SchemaName);
+                    SchemaName = mParam.SchemaName.IsEmpty(true) ? "public" : mParam.SchemaName;
                     break;
                 case DataBaseTypes.Oracle:
                     SQL = "SELECT table_name FROM user_tables ORDER BY table_name";
@@ -135,8 +135,11 @@ namespace RalleRex.DataBase
             List<string> Result = new List<string>();
             using (DbCommand Cmd = CreateCommand(SQL))
             {
-                if (Param != null)
+                if (SchemaName != null)
                 {
+                    DbParameter Param = Cmd.CreateParameter();
+                    Param.ParameterName = "@SchemaName";
+                    Param.Value = SchemaName;
                     Cmd.Parameters.Add(Param);
                 }
                 using (DbDataReader Reader = Cmd.ExecuteReader())
@@ -196,14 +199,6 @@ namespace RalleRex.DataBase
             DbCommand Cmd = GetOpenConnection().CreateCommand();
             Cmd.CommandText = SQL;
             return Cmd;
-        }
-
-        private DbParameter CreateParameter(string Name, object Value)
-        {
-            DbParameter Param = GetOpenConnection().CreateCommand().CreateParameter();
-            Param.ParameterName = Name;
-            Param.Value = Value;
-            return Param;
         }
 
         private DbConnection GetOpenConnection()
