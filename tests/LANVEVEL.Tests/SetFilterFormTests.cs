@@ -140,6 +140,15 @@ namespace LANVEVEL.Tests
                 Ui.Find<Button>(F, "BtnTest").PerformClick();
                 Assert.Equal("过滤条件测试通过 !", ui.Messages.Single());
 
+                // The edit link changes the macro in place, in the list and the schema alike.
+                ui.OnDialog<MacroEditForm>(D =>
+                {
+                    Ui.Find<TextBox>(D, "MacroValueEdit").Text = "qty";
+                    Ui.Find<Button>(D, "BtnOK").PerformClick();
+                });
+                Ui.MouseDown(MacroList, 0, -60);
+                Assert.Equal("qty", mSchema.MacroList[0].MacroValue);
+
                 ui.Answer = "Yes";
                 Ui.MouseDown(MacroList, 0, -10);
                 Assert.Empty(mSchema.MacroList);
