@@ -52,7 +52,6 @@ namespace LANVEVEL.Tests
     {
         private readonly Timer mTimer = new Timer() { Interval = 50 };
         private readonly Dictionary<Type, Action<Form>> mDialogActions = new Dictionary<Type, Action<Form>>();
-        private readonly HashSet<Form> mHandled = new HashSet<Form>();
         private Exception mError;
 
         public List<string> Messages { get; } = new List<string>();
@@ -81,7 +80,7 @@ namespace LANVEVEL.Tests
                     Messages.Add((string)TextField.GetValue(F));
                     F.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == Answer).PerformClick();
                 }
-                else if (mDialogActions.ContainsKey(F.GetType()) && F.Visible && mHandled.Add(F))
+                else if (mDialogActions.ContainsKey(F.GetType()) && F.Visible)
                 {
                     Action<Form> DialogAction = mDialogActions[F.GetType()];
                     mDialogActions.Remove(F.GetType());
