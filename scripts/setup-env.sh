@@ -1,11 +1,11 @@
 #!/usr/bin/env bash
-# Installs what the program and its tests need on a Debian machine (Mono, Xvfb, MariaDB,
+# Installs what the program and its tests need on a Debian machine (Mono, Xvfb, a CJK font, MariaDB,
 # PostgreSQL), starts Xvfb on display :99 and both database servers, and makes the local logins
 # named in README. Safe to run again: what is there is kept.
 set -euo pipefail
 
 need=()
-for p in mono-complete xvfb xauth mariadb-server postgresql; do
+for p in mono-complete xvfb xauth fonts-wqy-microhei mariadb-server postgresql; do
   dpkg -s "$p" >/dev/null 2>&1 || need+=("$p")
 done
 if [ ${#need[@]} -gt 0 ]; then

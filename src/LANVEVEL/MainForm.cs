@@ -107,7 +107,8 @@ namespace LANVEVEL
                 case DataBaseTypes.SQLite:
                     return DataBaseConnector.CreateSqliteConnection(DataBase);
                 case DataBaseTypes.Access:
-                    return DataBaseConnector.CreateAccessConnection(DataBase, Password);
+                    // 路径为空时 CreateAccessConnection 返回 null
+                    return DataBaseConnector.CreateAccessConnection(DataBase, Password) ?? throw new ArgumentException("Path is empty");
                 default:
                     return Path.GetExtension(DataBase).Equals(".xlsx", StringComparison.OrdinalIgnoreCase)
                         ? DataBaseConnector.CreateExcelXlsxConnection(DataBase)
@@ -147,8 +148,9 @@ namespace LANVEVEL
 
         private void TableListBox_DoubleClick(object sender, EventArgs e)
         {
+            // 数据表设置需要源与目标两个数据库，与“检查”按钮同一条件
             TableItemObj objTable = TableListBox.SelectedItem as TableItemObj;
-            if (objTable != null)
+            if (objTable != null && mSourceDB != null && mDestDB != null)
             {
                 using (SetFilterForm objF = new SetFilterForm())
                 {

@@ -78,10 +78,12 @@ namespace LANVEVEL.Tests
             using (DataBaseObj DB = OpenEmpty(Kind))
             {
                 Db.CreateTable(DB, "order item", "id integer, name varchar(20)");
-                Db.CreateTable(DB, "select", "id integer");
+                // On SQLite an autoincrement key makes SQLite's own sqlite_sequence table, which stays out of the list.
+                Db.CreateTable(DB, "select", Kind == "SQLite" ? "id integer primary key autoincrement" : "id integer");
+                Db.CreateTable(DB, "sqliteusers", "id integer");
                 Db.Exec(DB, "CREATE VIEW v_orders AS SELECT id FROM " + DB.GetConvertTableName("", "order item"));
 
-                Assert.Equal(new[] { "order item", "select" }, DB.GetTableList().OrderBy(t => t));
+                Assert.Equal(new[] { "order item", "select", "sqliteusers" }, DB.GetTableList().OrderBy(t => t));
 
                 string Table = DB.GetConvertTableName("", "order item");
                 Db.Exec(DB, "INSERT INTO " + Table + " (id, name) VALUES (1, 'first')");
@@ -101,7 +103,7 @@ namespace LANVEVEL.Tests
         {
             string AutoInc = Kind == "MySQL" ? "id int auto_increment UNIQUE" : Kind == "PostgreSQL" ? "id serial" : "id integer";
             string Columns = "code varchar(40) NOT NULL PRIMARY KEY, " + AutoInc + ", n int, b bigint, f boolean, m decimal(18,2), d "
-                + (Kind == "PostgreSQL" ? "timestamp" : "datetime") + ", t text, i " + (Kind == "PostgreSQL" ? "bytea" : "blob");
+                + (Kind == "PostgreSQL" ? "timestamp" : "datetime") + ", t text, i " + (Kind == "PostgreSQL" ? "bytea" : "blob") + ", u uuid";
             List<DBTableCreateObj.FieldItemObj> FieldList;
             using (DataBaseObj DB = OpenEmpty(Kind))
             {
@@ -109,10 +111,12 @@ namespace LANVEVEL.Tests
                 FieldList = new DBTableCreateObj("all_types").GetCurrentDataBaseFieldList(DB);
             }
 
-            Assert.Equal(new[] { "code", "id", "n", "b", "f", "m", "d", "t", "i" }, FieldList.Select(f => f.FieldName));
+            Assert.Equal(new[] { "code", "id", "n", "b", "f", "m", "d", "t", "i", "u" }, FieldList.Select(f => f.FieldName));
             FieldTypeEnum IdType = Kind == "SQLite" ? FieldTypeEnum.Integer : FieldTypeEnum.AutoInc;
+            // uuid is a type of its own: MariaDB gives it a length of 36, PostgreSQL and SQLite none.
+            FieldTypeEnum UuidType = Kind == "MySQL" ? FieldTypeEnum.String : FieldTypeEnum.Text;
             Assert.Equal(new[] { FieldTypeEnum.String, IdType, FieldTypeEnum.Integer, FieldTypeEnum.BigInt, FieldTypeEnum.Boolean,
-                FieldTypeEnum.Money, FieldTypeEnum.DateTime, FieldTypeEnum.Text, FieldTypeEnum.Image }, FieldList.Select(f => f.FieldType).ToArray());
+                FieldTypeEnum.Money, FieldTypeEnum.DateTime, FieldTypeEnum.Text, FieldTypeEnum.Image, UuidType }, FieldList.Select(f => f.FieldType).ToArray());
             Assert.Equal(40, FieldList[0].FieldLen);
             Assert.Equal(new[] { "code" }, FieldList.Where(f => f.IsKey).Select(f => f.FieldName));
 
@@ -176,6 +180,11 @@ namespace LANVEVEL.Tests
                 Assert.False(Excel.TryConnectionDataBase(false));
                 Assert.Equal("[Sheet1$]", Excel.GetConvertTableName("", "Sheet1$"));
             }
+            // Without OLE DB no OleDbConnection is made: a half-built one ends the process in its finalizer.
+            Assert.Throws<PlatformNotSupportedException>(() => DataBaseConnector.CreateAccessConnection(Mdb).TryConnectionDataBase(true));
+            Assert.Throws<PlatformNotSupportedException>(() => DataBaseConnector.CreateExcelConnection(Mdb).TryConnectionDataBase(true));
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using DataBaseConnections;
@@ -29,6 +30,18 @@ namespace LANVEVEL.Tests
                 Assert.Equal(new[] { "Customers", "Orders" }, TableList.Items.Cast<TableItemObj>().Select(t => t.TableName));
                 Assert.Equal(LanguageDataObj.Instance.GetText("ConnOK"), ui.Messages.Single());
                 Assert.False(Ui.Find<Button>(F, "BtnCheck").Enabled);
+
+                // The table dialog needs the destination too: without it a double-click opens nothing.
+                bool Opened = false;
+                ui.OnDialog<SetFilterForm>(D => { Opened = true; Ui.Find<Button>(D, "BtnOK").PerformClick(); });
+                TableItemObj Table = (TableItemObj)TableList.Items[0];
+                Table.IsUseMapping = true;
+                Table.DestTableName = "kept";
+                TableList.SelectedIndex = 0;
+                Ui.Raise(TableList, "OnDoubleClick", EventArgs.Empty);
+                Assert.False(Opened);
+                Assert.True(Table.IsUseMapping);
+                Assert.Equal("kept", Table.DestTableName);
             }
         }
 
@@ -51,6 +64,9 @@ namespace LANVEVEL.Tests
                 Assert.StartsWith(Expected, ui.Messages.Last());
                 Assert.Contains("password", ui.Messages.Last());
                 Assert.False(Ui.Find<Button>(F, "BtnCheck").Enabled);
+
+                Ui.Connect(F, "Dest", DataBaseTypes.Access, "");
+                Assert.Equal(LanguageDataObj.Instance.FormatText("ConnError", "Path is empty"), ui.Messages.Last());
             }
         }
     }

@@ -71,10 +71,6 @@ namespace RalleRex.DataBase
                     return FieldTypeEnum.Money;
                 case TypeCode.DateTime:
                     return FieldTypeEnum.DateTime;
-                case TypeCode.String:
-                    // 没有长度或超过 8000 个字符的字符串按大文本处理
-                    int Len = Row.AsInteger("ColumnSize");
-                    return Len <= 0 || Len > 8000 || TypeName.Contains("text") ? FieldTypeEnum.Text : FieldTypeEnum.String;
             }
 
             if (DataType == typeof(byte[]))
@@ -86,7 +82,9 @@ namespace RalleRex.DataBase
             {
                 return FieldTypeEnum.DateTime;
             }
-            return FieldTypeEnum.String;
+            // 字符串与未知的类型（如 uuid、time）：没有长度或超过 8000 个字符的按大文本处理
+            int Len = Row.AsInteger("ColumnSize");
+            return Len <= 0 || Len > 8000 || TypeName.Contains("text") ? FieldTypeEnum.Text : FieldTypeEnum.String;
         }
 
         /// <summary>

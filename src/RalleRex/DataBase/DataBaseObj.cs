@@ -114,7 +114,7 @@ namespace RalleRex.DataBase
                     SQL = "SELECT table_name FROM user_tables ORDER BY table_name";
                     break;
                 case DataBaseTypes.SQLite:
-                    SQL = "SELECT name FROM sqlite_master WHERE type = 'table' AND name NOT LIKE 'sqlite%' ORDER BY name";
+                    SQL = "SELECT name FROM sqlite_master WHERE type = 'table' AND name NOT LIKE 'sqlite\\_%' ESCAPE '\\' ORDER BY name";
                     break;
                 case DataBaseTypes.SQLServerCE:
                     SQL = "SELECT table_name FROM information_schema.tables WHERE table_type = 'TABLE' ORDER BY table_name";
@@ -241,6 +241,11 @@ namespace RalleRex.DataBase
                     break;
                 case DataBaseTypes.Access:
                 case DataBaseTypes.Excel:
+                    // Mono 没有 OLE DB：其 OleDbConnection 构造时抛出异常，未构造完的对象在终结线程上再次抛出并结束进程
+                    if (Type.GetType("Mono.Runtime") != null)
+                    {
+                        throw new PlatformNotSupportedException("OLE DB is not implemented on this runtime.");
+                    }
                     Conn = new System.Data.OleDb.OleDbConnection();
                     break;
                 default:
