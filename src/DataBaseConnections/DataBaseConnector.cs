@@ -483,13 +483,14 @@ namespace DataBaseConnections
             connectionParam.DataBaseProviderName = "System.Data.SqlServerCe.4.0";
             connectionParam.DataBaseType = DataBaseTypes.SQLServerCE;
             // Creating the file here is a side effect of building the parameters. The engine is
-            // given the path directly and disposed once the file exists.
+            // given the path directly and disposed afterwards, also when creating the file fails.
             if (!File.Exists(path))
             {
-                System.Data.SqlServerCe.SqlCeEngine engine = new System.Data.SqlServerCe.SqlCeEngine(
-                    "Data Source =" + path);
-                engine.CreateDatabase();
-                engine.Dispose();
+                using (System.Data.SqlServerCe.SqlCeEngine engine = new System.Data.SqlServerCe.SqlCeEngine(
+                    "Data Source =" + path))
+                {
+                    engine.CreateDatabase();
+                }
             }
 
             return connectionParam;

@@ -172,13 +172,13 @@ namespace LANVEVEL
                 MacroObj m = MacroListBox.Items[e.Index] as MacroObj;
                 
                 //绘制文本
-                e.Graphics.DrawTextAndImage(Resources.script, $"%{m.MacroName}%", e.Font, new SolidBrush(e.ForeColor), e.Bounds, StringAlignment.Near);
+                e.Graphics.DrawTextAndImage(Resources.script, $"%{m.MacroName}%", e.Font, e.Graphics.GetBrush(e.ForeColor), e.Bounds, StringAlignment.Near);
                 // This divider at x+195 separates the macro name from its value, which starts at
                 // x+200.
                 e.Graphics.DrawLine(SystemPens.ControlDark, e.Bounds.X + 195, e.Bounds.Y, e.Bounds.X + 195, e.Bounds.Bottom);
                 
                 Rectangle rect = new Rectangle(e.Bounds.X + 200, e.Bounds.Y, e.Bounds.Width - 200, e.Bounds.Height);
-                e.Graphics.DrawText(m.MacroValue, e.Font, new SolidBrush(e.ForeColor), rect, StringAlignment.Near);
+                e.Graphics.DrawText(m.MacroValue, e.Font, e.Graphics.GetBrush(e.ForeColor), rect, StringAlignment.Near);
 
                 //绘制 编辑 链接
                 e.Graphics.DrawLine(SystemPens.ControlDark, e.Bounds.Right - 85, e.Bounds.Y, e.Bounds.Right - 85, e.Bounds.Bottom);
@@ -186,11 +186,11 @@ namespace LANVEVEL
                 // The edit link occupies Right-80 to Right-45 and the delete link the last 35
                 // pixels. The mouse handlers test matching ranges.
                 rect = new Rectangle(e.Bounds.Right - 80, e.Bounds.Y, 35, e.Bounds.Height);
-                e.Graphics.DrawText("编辑", e.Font, new SolidBrush((e.State & DrawItemState.Selected) == DrawItemState.Selected ? SystemColors.HighlightText : Color.DodgerBlue), rect, StringAlignment.Far);
+                e.Graphics.DrawText("编辑", e.Font, e.Graphics.GetBrush((e.State & DrawItemState.Selected) == DrawItemState.Selected ? SystemColors.HighlightText : Color.DodgerBlue), rect, StringAlignment.Far);
 
                 //绘制 删除 链接
                 rect = new Rectangle(e.Bounds.Right - 35, e.Bounds.Y, 35, e.Bounds.Height);
-                e.Graphics.DrawText("删除", e.Font, new SolidBrush((e.State & DrawItemState.Selected) == DrawItemState.Selected ? SystemColors.HighlightText : Color.DodgerBlue), rect, StringAlignment.Far);
+                e.Graphics.DrawText("删除", e.Font, e.Graphics.GetBrush((e.State & DrawItemState.Selected) == DrawItemState.Selected ? SystemColors.HighlightText : Color.DodgerBlue), rect, StringAlignment.Far);
             }
 
             e.DrawFocusRectangle();

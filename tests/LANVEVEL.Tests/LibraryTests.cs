@@ -102,6 +102,8 @@ namespace LANVEVEL.Tests
             // Nothing wraps at midnight.
             Assert.Equal("24:10", new TimeItemObj("23:50").Move(20).GetTimeStr());
             Assert.Equal("00:-10", new TimeItemObj("00:00").Move(-10).GetTimeStr());
+            // A single-digit hour is read up to the colon.
+            Assert.Equal("09:00", new TimeItemObj("8:30").Move(30).GetTimeStr());
 
             TimeItemObj Time = new TimeItemObj("08:30");
             Assert.Equal(-1, Time.CompareTime("09:00"));

@@ -78,7 +78,8 @@ namespace LANVEVEL.Tests
 
             using (SmtpListener Server = NewServer(Kind))
             {
-                Assert.Equal("", NewMail(Kind, Server.Port).SendHTMLMail("one@example.com", "html", Content));
+                dynamic Mail = NewMail(Kind, Server.Port);
+                Assert.Equal("", Mail.SendHTMLMail("one@example.com", "html", Content));
                 string Message = SmtpListener.Decode(Server.Messages[0]);
                 Assert.Contains("text/html", Message);
                 Assert.Contains("<b><span style='color :Red;'>late</span></b>", Message);
@@ -87,6 +88,12 @@ namespace LANVEVEL.Tests
                 Assert.DoesNotContain("cid:PIC2", Message);
                 Assert.Matches("(?i)content-type: image/png[^\r]*\r\n(.+\r\n)*content-id: <PIC1>", Message);
                 Assert.Contains("[PNG ", Message);
+
+                // A second built mail through the same sender carries its own image alone.
+                dynamic Second = NewContent(Kind);
+                Second.AppendText("again").AppendImage(ImageFile);
+                Assert.Equal("", Mail.SendHTMLMail(new List<string>() { "two@example.com" }, "again", Second));
+                Assert.Single(Regex.Matches(SmtpListener.Decode(Server.Messages[1]), "(?i)content-id: <PIC1>"));
             }
         }
 

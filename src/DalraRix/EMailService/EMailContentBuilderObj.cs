@@ -157,8 +157,10 @@ namespace DalraRix.EMailService
             // A missing file is skipped silently, with nothing appended.
             if (File.Exists(ImageFileName))
             {
-                System.Drawing.Image image = System.Drawing.Image.FromFile(ImageFileName);
-                this.AppendImage(image);
+                using (System.Drawing.Image image = System.Drawing.Image.FromFile(ImageFileName))
+                {
+                    this.AppendImage(image);
+                }
             }
             return this;
         }

@@ -171,10 +171,17 @@ namespace DalraRix.EMailService
         /// <param name="AttachFileList">附加檔案列表</param>
         public string SendHTMLMail(string ToMailAddress, string Subject, EMailContentBuilderObj Content, List<string> AttachFileList = null)
         {
-            // The list is only ever added to, so images from earlier calls stay attached to every
-            // later message this instance builds.
+            // The images belong to this send only: the message disposes them, so the list is
+            // emptied afterwards and no later message carries them again.
             _LinkedImageList.AddRange(Content.LinkedImageList);
-            return this.SendHTMLMail(new List<string> { ToMailAddress }, Subject, Content.GetContentText(), AttachFileList);
+            try
+            {
+                return this.SendHTMLMail(new List<string> { ToMailAddress }, Subject, Content.GetContentText(), AttachFileList);
+            }
+            finally
+            {
+                _LinkedImageList.Clear();
+            }
         }
         /// <summary>
         /// 一般HTML文件寄送模式
@@ -186,7 +193,14 @@ namespace DalraRix.EMailService
         public string SendHTMLMail(List<string> ToMailAddress, string Subject, EMailContentBuilderObj Content, List<string> AttachFileList = null)
         {
             _LinkedImageList.AddRange(Content.LinkedImageList);
-            return this.SendHTMLMail(ToMailAddress, Subject, Content.GetContentText(), AttachFileList);
+            try
+            {
+                return this.SendHTMLMail(ToMailAddress, Subject, Content.GetContentText(), AttachFileList);
+            }
+            finally
+            {
+                _LinkedImageList.Clear();
+            }
         }
 
         /// <summary>
@@ -246,8 +260,8 @@ namespace DalraRix.EMailService
             // 加入 Image 物件
             if (_LinkedImageList.Any())
             {
-                // Once any linked image is registered, an HTML alternate view is added even for
-                // plain-text sends. The images are referenced from the HTML by their content IDs.
+                // Only a content-builder send registers linked images; the HTML alternate view
+                // refers to them by their content IDs.
                 var view = System.Net.Mail.AlternateView.CreateAlternateViewFromString(Content, null, "text/html");
                 foreach (var R in _LinkedImageList)
                 {

@@ -219,9 +219,12 @@ namespace LANVEVEL.Common
             // A missing file is silently skipped, and no img tag is written.
             if (File.Exists(ImageFileName))
             {
-                // Image.FromFile keeps the file open until the image is disposed.
-                Image LinkedImage = Image.FromFile(ImageFileName);
-                AppendImage(LinkedImage);
+                // Image.FromFile keeps the file open until the image is disposed; AppendImage has
+                // copied it into a stream by then.
+                using (Image LinkedImage = Image.FromFile(ImageFileName))
+                {
+                    AppendImage(LinkedImage);
+                }
             }
             return this;
         }

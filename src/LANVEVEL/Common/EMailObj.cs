@@ -177,9 +177,17 @@ namespace LANVEVEL.Common
             EMailContentBuilderObj Content, List<string> AttachFileList = null)
         {
             // The images must be copied before the send, because GetNewMailMessage reads this list
-            // when it builds the alternate view.
+            // when it builds the alternate view. The message disposes them, so the list is
+            // emptied afterwards and no later message carries them again.
             LinkedResourceList.AddRange(Content.LinkedResourceList);
-            return SendHTMLMail(new List<string> { ToMailAddress }, Subject, Content.GetContentText(), AttachFileList);
+            try
+            {
+                return SendHTMLMail(new List<string> { ToMailAddress }, Subject, Content.GetContentText(), AttachFileList);
+            }
+            finally
+            {
+                LinkedResourceList.Clear();
+            }
         }
 
         /// <summary>
@@ -196,7 +204,14 @@ namespace LANVEVEL.Common
             // The images must be copied before the send, for the same reason as the
             // single-recipient overload.
             LinkedResourceList.AddRange(Content.LinkedResourceList);
-            return SendHTMLMail(ToMailAddress, Subject, Content.GetContentText(), AttachFileList);
+            try
+            {
+                return SendHTMLMail(ToMailAddress, Subject, Content.GetContentText(), AttachFileList);
+            }
+            finally
+            {
+                LinkedResourceList.Clear();
+            }
         }
 
         /// <summary>
@@ -252,8 +267,8 @@ namespace LANVEVEL.Common
                     }
                 }
             }
-            // Whenever linked resources exist, an HTML view carrying them is added. This happens
-            // even from plain-text SendMail, because the list is per object.
+            // Whenever linked resources exist, an HTML view carrying them is added. Only a
+            // content-builder send fills the list, and it empties it again afterwards.
             if (LinkedResourceList.Any())
             {
                 //判断是否有内嵌附件

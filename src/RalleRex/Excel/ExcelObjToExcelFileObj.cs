@@ -89,8 +89,8 @@ namespace RalleRex.Excel
             //获取类型
             Aspose.Cells.SaveFormat st = Aspose.Cells.SaveFormat.Excel97To2003;
             // Only an xlsx extension switches to the newer format; any other or missing extension
-            // saves in the 97-2003 format.
-            if (Path.GetExtension(FileName).ToLower().IsSame("xlsx"))
+            // saves in the 97-2003 format. GetExtension keeps the leading dot.
+            if (Path.GetExtension(FileName).ToLower().IsSame(".xlsx"))
             {
                 st = Aspose.Cells.SaveFormat.Xlsx;
             }

@@ -130,9 +130,10 @@ namespace RalleRex.Time {
         /// <param name="TimeStr">时间值</param>
         /// <returns>规格化时间值</returns>
         private int GetNormalizeTime(string TimeStr) {
-            // This reads the first two and last two characters. "08:30" gives 8*60+30 = 510. A
-            // digit that will not parse counts as 0, and "8:30" gives 60*"8:"->0 + 30 = 30.
-            int NormalizeTime = TimeStr.LeftStr(2).ToInt(0) * 60 + TimeStr.RightStr(2).ToInt(0);
+            // The hour is read up to the colon (two characters at most) and the minutes from the
+            // last two characters. "08:30" and "8:30" give 8*60+30 = 510. A part that will not
+            // parse counts as 0.
+            int NormalizeTime = TimeStr.CharLeft(":").LeftStr(2).ToInt(0) * 60 + TimeStr.RightStr(2).ToInt(0);
 
             //返回规格化后的时间
             return NormalizeTime;

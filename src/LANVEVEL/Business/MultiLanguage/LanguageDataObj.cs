@@ -19,8 +19,8 @@ namespace LANVEVEL.Business.MultiLanguage
         }
 
         /// <summary>
-        /// Starts as Simplified Chinese. It only changes if AutoSetLanguage runs, and the zh-CN and
-        /// zh-CHS cases leave it as it is. The field is static but read through the singleton, so
+        /// Starts as Simplified Chinese. It only changes if AutoSetLanguage runs, and the zh-CN,
+        /// zh-SG and zh-CHS cases leave it as it is. The field is static but read through the singleton, so
         /// it is in effect one process-wide setting.
         /// </summary>
         private static LanguageTypes type = LanguageTypes.CHS;
@@ -38,7 +38,6 @@ namespace LANVEVEL.Business.MultiLanguage
                 // 繁体
                 case "zh-HK":
                 case "zh-MO":
-                case "zh-SG":
                 case "zh-TW":
                 case "zh-CHT":
                     // Only the current thread's UI culture is changed. Threads started later and
@@ -50,6 +49,7 @@ namespace LANVEVEL.Business.MultiLanguage
                 // 简体
                 case "zh-CHS":
                 case "zh-CN":
+                case "zh-SG":
                     break;
                 // 其它
                 default:

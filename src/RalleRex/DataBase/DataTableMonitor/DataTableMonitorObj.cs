@@ -35,9 +35,6 @@ namespace RalleRex.DataBase.DataTableMonitor {
         public void MonitorUpdate(DataBaseObj DB, string DataBaseName, string TableName, string SaveFieldName, string WhereFieldNameUpdate, string WhereSQL, TableMonitorCallBackDelegate CallBack) {
             CheckDataBaseType_SQLServerOnly(DB);
 
-            //创建表
-            CreateMonitorLogTableIfNotExists(DB, DataBaseName, TableName);
-
             ///// 保存当前数据库名
             string CurrentDataBaseName = "SELECT DB_NAME()";
             object CurrentDataBaseName_Result = DB.GetSQLValue(CurrentDataBaseName, "");
@@ -48,48 +45,55 @@ namespace RalleRex.DataBase.DataTableMonitor {
 
             ///// 监听操作表名称
             string LogTableName = GetLogTableName(DataBaseName, TableName);
-
-            ///// 如果存在该触发器则删除
-            string TriggerName = "TRIGGER_" + TableName;
-            // OBJECT_ID is resolved in the database chosen by the USE above, so this lookup and
-            // the drop below must stay after the switch.
-            object Exists = DB.GetSQLValue("SELECT OBJECT_ID(" + TriggerName.ToSQLText() + ")", null);
-            if( !Exists.IsNull() )
+            try
             {
-                CurrentDataBaseName = " DROP TRIGGER " + TriggerName;
+                //创建表
+                CreateMonitorLogTableIfNotExists(DB, DataBaseName, TableName);
+
+                ///// 如果存在该触发器则删除
+                string TriggerName = "TRIGGER_" + TableName;
+                // OBJECT_ID is resolved in the database chosen by the USE above, so this lookup and
+                // the drop below must stay after the switch.
+                object Exists = DB.GetSQLValue("SELECT OBJECT_ID(" + TriggerName.ToSQLText() + ")", null);
+                if( !Exists.IsNull() )
+                {
+                    CurrentDataBaseName = " DROP TRIGGER " + TriggerName;
+                    DB.ExecSQL(CurrentDataBaseName, false);
+                }
+
+                ///// 创建触发器
+                StringBuilder SBTriggerSql = new StringBuilder();
+            
+                // Every watch on a table uses the same trigger name, so creating an insert, update or
+                // delete watch replaces whichever trigger was there before.
+                SBTriggerSql.AppendLine("CREATE TRIGGER " + TriggerName);
+                // The table name is unqualified and binds to the current database, which is why the
+                // USE switch comes before CREATE TRIGGER.
+                SBTriggerSql.AppendLine("ON " + TableName + " AFTER UPDATE");
+                SBTriggerSql.AppendLine("AS");
+                SBTriggerSql.AppendLine("  SET NOCOUNT ON;");
+                // UPDATE(column) is true when the column appears in the SET list, even if its value is
+                // unchanged, so a row is logged whenever that column is assigned.
+                SBTriggerSql.AppendLine("  IF (UPDATE(" + WhereFieldNameUpdate + "))");
+                SBTriggerSql.AppendLine("  BEGIN");
+                SBTriggerSql.AppendLine("    INSERT INTO " + LogTableName + "(ID, OperationType, OperationDate, OperationTime, FieldName, FieldValue)");
+                // OperationType 2 marks updates. Style 120 gives "yyyy-mm-dd" and style 114 cut to 8
+                // characters gives "hh:mi:ss". The field name is stored as a literal and its value
+                // comes from INSERTED, so a multi-row update writes one log row per row.
+                SBTriggerSql.AppendLine("    SELECT NEWID(), 2, CONVERT(VARCHAR(10), GETDATE(), 120), CONVERT(VARCHAR(8), GETDATE(), 114), " + SaveFieldName.ToSQLText() + ", " + SaveFieldName + " FROM INSERTED");
+                if( WhereSQL.IsNotEmpty(true) )
+                    SBTriggerSql.AppendLine("    WHERE " + WhereSQL);
+                SBTriggerSql.AppendLine("  END");
+                DB.ExecSQL(SBTriggerSql.ToString(), false);
+            }
+            finally
+            {
+                ///// 回到当前数据库
+                CurrentDataBaseName = "USE " + CurrentDataBaseName_Result;
+                // Switching back matters because the same connection keeps running later statements,
+                // so it runs even when a step before it throws.
                 DB.ExecSQL(CurrentDataBaseName, false);
             }
-
-            ///// 创建触发器
-            StringBuilder SBTriggerSql = new StringBuilder();
-            
-            // Every watch on a table uses the same trigger name, so creating an insert, update or
-            // delete watch replaces whichever trigger was there before.
-            SBTriggerSql.AppendLine("CREATE TRIGGER " + TriggerName);
-            // The table name is unqualified and binds to the current database, which is why the
-            // USE switch comes before CREATE TRIGGER.
-            SBTriggerSql.AppendLine("ON " + TableName + " AFTER UPDATE");
-            SBTriggerSql.AppendLine("AS");
-            SBTriggerSql.AppendLine("  SET NOCOUNT ON;");
-            // UPDATE(column) is true when the column appears in the SET list, even if its value is
-            // unchanged, so a row is logged whenever that column is assigned.
-            SBTriggerSql.AppendLine("  IF (UPDATE(" + WhereFieldNameUpdate + "))");
-            SBTriggerSql.AppendLine("  BEGIN");
-            SBTriggerSql.AppendLine("    INSERT INTO " + LogTableName + "(ID, OperationType, OperationDate, OperationTime, FieldName, FieldValue)");
-            // OperationType 2 marks updates. Style 120 gives "yyyy-mm-dd" and style 114 cut to 8
-            // characters gives "hh:mi:ss". The field name is stored as a literal and its value
-            // comes from INSERTED, so a multi-row update writes one log row per row.
-            SBTriggerSql.AppendLine("    SELECT NEWID(), 2, CONVERT(VARCHAR(10), GETDATE(), 120), CONVERT(VARCHAR(8), GETDATE(), 114), " + SaveFieldName.ToSQLText() + ", " + SaveFieldName + " FROM INSERTED");
-            if( WhereSQL.IsNotEmpty(true) )
-                SBTriggerSql.AppendLine("    WHERE " + WhereSQL);
-            SBTriggerSql.AppendLine("  END");
-            DB.ExecSQL(SBTriggerSql.ToString(), false);
-
-            ///// 回到当前数据库
-            CurrentDataBaseName = "USE " + CurrentDataBaseName_Result;
-            // Switching back matters because the same connection keeps running later statements.
-            // If any step before this throws, the connection stays on the target database.
-            DB.ExecSQL(CurrentDataBaseName, false);
 
             ///// 加入监控列表
             TableMonitorCallBackDataDto DTO = new TableMonitorCallBackDataDto();
@@ -97,11 +101,11 @@ namespace RalleRex.DataBase.DataTableMonitor {
             DTO.TableName = TableName;
             DTO.LogTableName = LogTableName;
             DTO.CallBack = CallBack;
-            DTO.MonitorOperationType = MonitorTableOperationTypes.Insert;
+            DTO.MonitorOperationType = MonitorTableOperationTypes.Update;
             DTO.ConnectionParam = DB.GetConnectionParam();
-            // Add throws if the key already exists, and by then the trigger has already been
-            // rebuilt.
-            m_SortedDictionary_DataTableMonitorList.Add(DTO.GetKey(), DTO);
+            // A second watch on the same table replaces the entry, as it has replaced the trigger.
+            lock (m_SortedDictionary_DataTableMonitorList)
+                m_SortedDictionary_DataTableMonitorList[DTO.GetKey()] = DTO;
 
             // Only the first registration starts the timer; later calls leave the running timer as
             // it is.
@@ -119,9 +123,6 @@ namespace RalleRex.DataBase.DataTableMonitor {
         public void MonitorInsert(DataBaseObj DB, string DataBaseName, string TableName, string SaveFieldName, string WhereSQL, TableMonitorCallBackDelegate CallBack) {
             CheckDataBaseType_SQLServerOnly(DB);
 
-            //创建表
-            CreateMonitorLogTableIfNotExists(DB, DataBaseName, TableName);
-
             ///// 保存当前数据库名
             string CurrentDataBaseName = "SELECT DB_NAME()";
             object CurrentDataBaseName_Result = DB.GetSQLValue(CurrentDataBaseName, "");
@@ -132,40 +133,47 @@ namespace RalleRex.DataBase.DataTableMonitor {
 
             ///// 监听操作表名称
             string LogTableName = GetLogTableName(DataBaseName, TableName);
-
-            ///// 如果存在该触发器则删除
-            string TriggerName = "TRIGGER_" + TableName;
-            object Exists = DB.GetSQLValue("SELECT OBJECT_ID(" + TriggerName.ToSQLText() + ")", null);
-            if (!Exists.IsNull())
+            try
             {
-                CurrentDataBaseName = " DROP TRIGGER " + TriggerName;
+                //创建表
+                CreateMonitorLogTableIfNotExists(DB, DataBaseName, TableName);
+
+                ///// 如果存在该触发器则删除
+                string TriggerName = "TRIGGER_" + TableName;
+                object Exists = DB.GetSQLValue("SELECT OBJECT_ID(" + TriggerName.ToSQLText() + ")", null);
+                if (!Exists.IsNull())
+                {
+                    CurrentDataBaseName = " DROP TRIGGER " + TriggerName;
+                    DB.ExecSQL(CurrentDataBaseName, false);
+                }
+
+                ///// 创建触发器
+                StringBuilder SBTriggerSql = new StringBuilder();
+
+                SBTriggerSql.AppendLine("CREATE TRIGGER " + TriggerName);
+                SBTriggerSql.AppendLine("ON " + TableName + " AFTER INSERT");
+                SBTriggerSql.AppendLine("AS");
+                SBTriggerSql.AppendLine("  SET NOCOUNT ON;");
+
+                // Here the condition is a single IF around the whole insert, so it must be a boolean
+                // SQL expression and not a per-row filter.
+                if (WhereSQL.IsNotEmpty(true))
+                    SBTriggerSql.AppendLine("  IF (" + WhereSQL + ")");
+
+                SBTriggerSql.AppendLine("  BEGIN");
+                SBTriggerSql.AppendLine("    INSERT INTO " + LogTableName + "(ID, OperationType, OperationDate, OperationTime, FieldName, FieldValue)");
+                // OperationType 0 marks inserts; the values are read from INSERTED.
+                SBTriggerSql.AppendLine("    SELECT NEWID(), 0, CONVERT(VARCHAR(10), GETDATE(), 120), CONVERT(VARCHAR(8), GETDATE(), 114), " + SaveFieldName.ToSQLText() + ", " + SaveFieldName + " FROM INSERTED;");
+
+                SBTriggerSql.AppendLine("  END");
+                DB.ExecSQL(SBTriggerSql.ToString(), false);
+            }
+            finally
+            {
+                ///// 回到当前数据库
+                CurrentDataBaseName = "USE " + CurrentDataBaseName_Result;
                 DB.ExecSQL(CurrentDataBaseName, false);
             }
-
-            ///// 创建触发器
-            StringBuilder SBTriggerSql = new StringBuilder();
-
-            SBTriggerSql.AppendLine("CREATE TRIGGER " + TriggerName);
-            SBTriggerSql.AppendLine("ON " + TableName + " AFTER INSERT");
-            SBTriggerSql.AppendLine("AS");
-            SBTriggerSql.AppendLine("  SET NOCOUNT ON;");
-
-            // Here the condition is a single IF around the whole insert, so it must be a boolean
-            // SQL expression and not a per-row filter.
-            if (WhereSQL.IsNotEmpty(true))
-                SBTriggerSql.AppendLine("  IF (" + WhereSQL + ")");
-
-            SBTriggerSql.AppendLine("  BEGIN");
-            SBTriggerSql.AppendLine("    INSERT INTO " + LogTableName + "(ID, OperationType, OperationDate, OperationTime, FieldName, FieldValue)");
-            // OperationType 0 marks inserts; the values are read from INSERTED.
-            SBTriggerSql.AppendLine("    SELECT NEWID(), 0, CONVERT(VARCHAR(10), GETDATE(), 120), CONVERT(VARCHAR(8), GETDATE(), 114), " + SaveFieldName.ToSQLText() + ", " + SaveFieldName + " FROM INSERTED;");
-
-            SBTriggerSql.AppendLine("  END");
-            DB.ExecSQL(SBTriggerSql.ToString(), false);
-
-            ///// 回到当前数据库
-            CurrentDataBaseName = "USE " + CurrentDataBaseName_Result;
-            DB.ExecSQL(CurrentDataBaseName, false);
 
             ///// 加入监控列表
             TableMonitorCallBackDataDto DTO = new TableMonitorCallBackDataDto();
@@ -175,7 +183,8 @@ namespace RalleRex.DataBase.DataTableMonitor {
             DTO.CallBack = CallBack;
             DTO.MonitorOperationType = MonitorTableOperationTypes.Insert;
             DTO.ConnectionParam = DB.GetConnectionParam();
-            m_SortedDictionary_DataTableMonitorList.Add(DTO.GetKey(), DTO);
+            lock (m_SortedDictionary_DataTableMonitorList)
+                m_SortedDictionary_DataTableMonitorList[DTO.GetKey()] = DTO;
 
             DoTimerRead();
         }
@@ -191,9 +200,6 @@ namespace RalleRex.DataBase.DataTableMonitor {
         public void MonitorDelete(DataBaseObj DB, string DataBaseName, string TableName, string SaveFieldName, string WhereSQL, TableMonitorCallBackDelegate CallBack) {
             CheckDataBaseType_SQLServerOnly(DB);
 
-            //创建表
-            CreateMonitorLogTableIfNotExists(DB, DataBaseName, TableName);
-
             ///// 保存当前数据库名
             string CurrentDataBaseName = "SELECT DB_NAME()";
             object CurrentDataBaseName_Result = DB.GetSQLValue(CurrentDataBaseName, "");
@@ -204,39 +210,46 @@ namespace RalleRex.DataBase.DataTableMonitor {
 
             ///// 监听操作表名称
             string LogTableName = GetLogTableName(DataBaseName, TableName);
-
-            ///// 如果存在该触发器则删除
-            string TriggerName = "TRIGGER_" + TableName;
-            object Exists = DB.GetSQLValue("SELECT OBJECT_ID(" + TriggerName.ToSQLText() + ")", null);
-            if (!Exists.IsNull())
+            try
             {
-                CurrentDataBaseName = " DROP TRIGGER " + TriggerName;
+                //创建表
+                CreateMonitorLogTableIfNotExists(DB, DataBaseName, TableName);
+
+                ///// 如果存在该触发器则删除
+                string TriggerName = "TRIGGER_" + TableName;
+                object Exists = DB.GetSQLValue("SELECT OBJECT_ID(" + TriggerName.ToSQLText() + ")", null);
+                if (!Exists.IsNull())
+                {
+                    CurrentDataBaseName = " DROP TRIGGER " + TriggerName;
+                    DB.ExecSQL(CurrentDataBaseName, false);
+                }
+
+                ///// 创建触发器
+                StringBuilder SBTriggerSql = new StringBuilder();
+
+                SBTriggerSql.AppendLine("CREATE TRIGGER " + TriggerName);
+                SBTriggerSql.AppendLine("ON " + TableName + " AFTER DELETE");
+                SBTriggerSql.AppendLine("AS");
+                SBTriggerSql.AppendLine("  SET NOCOUNT ON;");
+
+                if (WhereSQL.IsNotEmpty(true))
+                    SBTriggerSql.AppendLine("  IF (" + WhereSQL + ")");
+
+                SBTriggerSql.AppendLine("  BEGIN");
+                SBTriggerSql.AppendLine("    INSERT INTO " + LogTableName + "(ID, OperationType, OperationDate, OperationTime, FieldName, FieldValue)");
+                // OperationType 1 marks deletes; the values are read from DELETED, the rows as they
+                // were before removal.
+                SBTriggerSql.AppendLine("    SELECT NEWID(), 1, CONVERT(VARCHAR(10), GETDATE(), 120), CONVERT(VARCHAR(8), GETDATE(), 114), " + SaveFieldName.ToSQLText() + ", " + SaveFieldName + " FROM DELETED;");
+
+                SBTriggerSql.AppendLine("  END");
+                DB.ExecSQL(SBTriggerSql.ToString(), false);
+            }
+            finally
+            {
+                ///// 回到当前数据库
+                CurrentDataBaseName = "USE " + CurrentDataBaseName_Result;
                 DB.ExecSQL(CurrentDataBaseName, false);
             }
-
-            ///// 创建触发器
-            StringBuilder SBTriggerSql = new StringBuilder();
-
-            SBTriggerSql.AppendLine("CREATE TRIGGER " + TriggerName);
-            SBTriggerSql.AppendLine("ON " + TableName + " AFTER DELETE");
-            SBTriggerSql.AppendLine("AS");
-            SBTriggerSql.AppendLine("  SET NOCOUNT ON;");
-
-            if (WhereSQL.IsNotEmpty(true))
-                SBTriggerSql.AppendLine("  IF (" + WhereSQL + ")");
-
-            SBTriggerSql.AppendLine("  BEGIN");
-            SBTriggerSql.AppendLine("    INSERT INTO " + LogTableName + "(ID, OperationType, OperationDate, OperationTime, FieldName, FieldValue)");
-            // OperationType 1 marks deletes; the values are read from DELETED, the rows as they
-            // were before removal.
-            SBTriggerSql.AppendLine("    SELECT NEWID(), 1, CONVERT(VARCHAR(10), GETDATE(), 120), CONVERT(VARCHAR(8), GETDATE(), 114), " + SaveFieldName.ToSQLText() + ", " + SaveFieldName + " FROM DELETED;");
-
-            SBTriggerSql.AppendLine("  END");
-            DB.ExecSQL(SBTriggerSql.ToString(), false);
-
-            ///// 回到当前数据库
-            CurrentDataBaseName = "USE " + CurrentDataBaseName_Result;
-            DB.ExecSQL(CurrentDataBaseName, false);
 
             ///// 加入监控列表
             TableMonitorCallBackDataDto DTO = new TableMonitorCallBackDataDto();
@@ -244,9 +257,10 @@ namespace RalleRex.DataBase.DataTableMonitor {
             DTO.TableName = TableName;
             DTO.LogTableName = LogTableName;
             DTO.CallBack = CallBack;
-            DTO.MonitorOperationType = MonitorTableOperationTypes.Insert;
+            DTO.MonitorOperationType = MonitorTableOperationTypes.Delete;
             DTO.ConnectionParam = DB.GetConnectionParam();
-            m_SortedDictionary_DataTableMonitorList.Add(DTO.GetKey(), DTO);
+            lock (m_SortedDictionary_DataTableMonitorList)
+                m_SortedDictionary_DataTableMonitorList[DTO.GetKey()] = DTO;
 
             DoTimerRead();
         }
@@ -266,7 +280,7 @@ namespace RalleRex.DataBase.DataTableMonitor {
             DropOperatorTable(DB, DataBaseName, TableName);
 
             string Key = DataBaseName + "." + TableName;
-            if (m_SortedDictionary_DataTableMonitorList.ContainsKey(Key))
+            lock (m_SortedDictionary_DataTableMonitorList)
                 m_SortedDictionary_DataTableMonitorList.Remove(Key);
         }
 
@@ -292,9 +306,12 @@ namespace RalleRex.DataBase.DataTableMonitor {
             m_TimerObj.Stop();
             try
             {
-                // The dictionary is read on the timer thread while the Monitor methods and
-                // CancelMonitor change it on the calling thread, with no lock between them.
-                foreach (KeyValuePair<string, TableMonitorCallBackDataDto> item in m_SortedDictionary_DataTableMonitorList)
+                // The Monitor methods and CancelMonitor change the dictionary on the calling
+                // thread, so the tick walks a copy taken under the same lock.
+                List<KeyValuePair<string, TableMonitorCallBackDataDto>> ItemList;
+                lock (m_SortedDictionary_DataTableMonitorList)
+                    ItemList = m_SortedDictionary_DataTableMonitorList.ToList();
+                foreach (KeyValuePair<string, TableMonitorCallBackDataDto> item in ItemList)
                 {
                     // Each entry gets its own connection, built from the parameters captured at
                     // registration, and it is disposed after use.
@@ -324,10 +341,8 @@ namespace RalleRex.DataBase.DataTableMonitor {
                         catch( Exception ErrorObj )
                         {
                             RalleRexObj.LogObj.AddFileLog("Error", ErrorObj.Message);
-                            // The rethrow leaves the loop, so the entries after the failing one
-                            // are skipped on this tick. The outer finally still restarts the
-                            // timer.
-                            throw;
+                            // A failing entry is logged and the tick goes on with the next one.
+                            continue;
                         }
                     }
                     finally
@@ -374,7 +389,8 @@ namespace RalleRex.DataBase.DataTableMonitor {
             string LogTableName = GetLogTableName(DataBaseName, TableName);
 
             // The existence check is made in the named database, and the table is created only
-            // when it is missing, so an existing log table and its rows are kept.
+            // when it is missing, so an existing log table and its rows are kept. It is created in
+            // the current database, so the callers switch to DataBaseName first.
             if( DB.IsTableExists(DataBaseName, LogTableName) == false )
             {
                 ///// 创建表
@@ -396,10 +412,16 @@ namespace RalleRex.DataBase.DataTableMonitor {
             string TriggerName = "TRIGGER_" + TableName;
             object CurrentDataBaseName_Result = DB.GetSQLValue("SELECT DB_NAME()", "");
             DB.ExecSQL("USE " + DataBaseName, false);
-            // OBJECT_ID returns NULL when the trigger is missing, so cancelling a table that has
-            // no trigger is not an error.
-            DB.ExecSQL("IF OBJECT_ID(" + TriggerName.ToSQLText() + ") IS NOT NULL DROP TRIGGER " + TriggerName, false);
-            DB.ExecSQL("USE " + CurrentDataBaseName_Result, false);
+            try
+            {
+                // OBJECT_ID returns NULL when the trigger is missing, so cancelling a table that has
+                // no trigger is not an error.
+                DB.ExecSQL("IF OBJECT_ID(" + TriggerName.ToSQLText() + ") IS NOT NULL DROP TRIGGER " + TriggerName, false);
+            }
+            finally
+            {
+                DB.ExecSQL("USE " + CurrentDataBaseName_Result, false);
+            }
             // The log table is dropped after the database switch back, by naming its database
             // directly.
             DB.DropTable(DataBaseName, GetLogTableName(DataBaseName, TableName));

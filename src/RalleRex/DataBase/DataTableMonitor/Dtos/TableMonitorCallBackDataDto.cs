@@ -41,7 +41,7 @@ namespace RalleRex.DataBase.DataTableMonitor.Dtos {
         /// <returns></returns>
         public string GetKey() {
             // The key is database plus table, so a table can hold only one watch at a time;
-            // registering the same pair again makes SortedDictionary.Add throw.
+            // registering the same pair again replaces the entry, as it replaces the trigger.
             return DataBaseName + "." + TableName;
         }
     }
