@@ -171,17 +171,7 @@ namespace DalraRix.EMailService
         /// <param name="AttachFileList">附加檔案列表</param>
         public string SendHTMLMail(string ToMailAddress, string Subject, EMailContentBuilderObj Content, List<string> AttachFileList = null)
         {
-            // The images belong to this send only: the message disposes them, so the list is
-            // emptied afterwards and no later message carries them again.
-            _LinkedImageList.AddRange(Content.LinkedImageList);
-            try
-            {
-                return this.SendHTMLMail(new List<string> { ToMailAddress }, Subject, Content.GetContentText(), AttachFileList);
-            }
-            finally
-            {
-                _LinkedImageList.Clear();
-            }
+            return this.SendHTMLMail(new List<string> { ToMailAddress }, Subject, Content, AttachFileList);
         }
         /// <summary>
         /// 一般HTML文件寄送模式
@@ -192,6 +182,8 @@ namespace DalraRix.EMailService
         /// <param name="AttachFileList">附加檔案列表</param>
         public string SendHTMLMail(List<string> ToMailAddress, string Subject, EMailContentBuilderObj Content, List<string> AttachFileList = null)
         {
+            // The images belong to this send only: the message disposes them, so the list is
+            // emptied afterwards and no later message carries them again.
             _LinkedImageList.AddRange(Content.LinkedImageList);
             try
             {

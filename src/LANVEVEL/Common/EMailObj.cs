@@ -176,18 +176,7 @@ namespace LANVEVEL.Common
         public string SendHTMLMail(string ToMailAddress, string Subject,
             EMailContentBuilderObj Content, List<string> AttachFileList = null)
         {
-            // The images must be copied before the send, because GetNewMailMessage reads this list
-            // when it builds the alternate view. The message disposes them, so the list is
-            // emptied afterwards and no later message carries them again.
-            LinkedResourceList.AddRange(Content.LinkedResourceList);
-            try
-            {
-                return SendHTMLMail(new List<string> { ToMailAddress }, Subject, Content.GetContentText(), AttachFileList);
-            }
-            finally
-            {
-                LinkedResourceList.Clear();
-            }
+            return SendHTMLMail(new List<string> { ToMailAddress }, Subject, Content, AttachFileList);
         }
 
         /// <summary>
@@ -201,8 +190,9 @@ namespace LANVEVEL.Common
         public string SendHTMLMail(List<string> ToMailAddress, string Subject,
             EMailContentBuilderObj Content, List<string> AttachFileList = null)
         {
-            // The images must be copied before the send, for the same reason as the
-            // single-recipient overload.
+            // The images must be copied before the send, because GetNewMailMessage reads this list
+            // when it builds the alternate view. The message disposes them, so the list is
+            // emptied afterwards and no later message carries them again.
             LinkedResourceList.AddRange(Content.LinkedResourceList);
             try
             {
